@@ -169,9 +169,8 @@ public class CharacterScript : MonoBehaviour {
         damaged = true;
 
         currentHealth -= amount;
-        // The bar drops by the raw amount while health starts at 100, so one 0.1 hit takes a tenth
-        // of a point of health but a tenth of the whole bar.
-        HealthBar.fillAmount -= amount;
+        // The bar drops by the share of the starting health that the hit takes.
+        HealthBar.fillAmount -= amount / startingHealth;
 
         if (currentHealth <= 0f)
         {

@@ -45,7 +45,7 @@ public class FireBeamScript : MonoBehaviour
         }
 
         EnemyCount = GameObject.FindGameObjectsWithTag("Surrender").Length;
-
+        Invoke("TipF", 5);
 
     }
 	
