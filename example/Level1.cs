@@ -163,8 +163,9 @@ public class Level1 {
     static EnemyCarShoot MakeGun(GameObject car, NavMeshAgent nav)
     {
         GameObject gun = Make("Gun", parent: car);
-        gun.AddComponent<LineRenderer>();
-        gun.AddComponent<Light>();
+        // The shot's line and light are off until it fires.
+        gun.AddComponent<LineRenderer>().enabled = false;
+        gun.AddComponent<Light>().enabled = false;
         gun.AddComponent<ParticleSystem>();
         gun.AddComponent<AudioSource>();
         EnemyCarShoot shoot = gun.AddComponent<EnemyCarShoot>();
