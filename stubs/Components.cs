@@ -74,7 +74,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters[name] = false;
 
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
@@ -85,7 +84,6 @@ namespace UnityEngine
         public bool isPlaying;
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class ParticleSystem : Component
