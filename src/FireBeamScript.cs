@@ -7,13 +7,13 @@ public class FireBeamScript : MonoBehaviour
 {
     public GameObject Tip;
     GameObject enemy;
-    //Game objects for displaying the pkayer on the game  
+    //Game objects for displaying the player on the game  
     public GameObject MegatronX;
     public GameObject MegatronControls;
     public GameObject MegatronCamera;
     public GameObject MegatronMissileJoystick;
 
-    //Game objects for displaying the pkayer on the game
+    //Game objects for displaying the player on the game
     public GameObject Tron;
     public GameObject TronControls;
     public GameObject TronCamera;

@@ -6,7 +6,7 @@ public class EnemyTests
     static readonly Collision Missile = new Collision(new GameObject("missile") { tag = "BulletH" });
 
     [Fact]
-    public void J6_SoldierRunsAtTheHeroPunchesNearHimAndKicksTheCar()
+    public void SoldierRunsAtTheHeroPunchesNearHimAndKicksTheCar()
     {
         EnemyScript soldier = Play.Level1().Soldier;
         Animator anim = soldier.GetComponent<Animator>();
@@ -24,7 +24,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J7_AttacksHurtTheSoldierAndZeroKillsIt()
+    public void AttacksHurtTheSoldierAndZeroKillsIt()
     {
         Level1 level = Play.Level1();
         EnemyScript soldier = level.Soldier;
@@ -63,7 +63,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J8_EnemyCarHeadsForTheHero()
+    public void EnemyCarHeadsForTheHero()
     {
         Level1 level = Play.Level1();
         level.Megatron.transform.position = new Vector3(10, 0, 0);
@@ -73,7 +73,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J9_GunnerStopsTurnsAndShootsWithinTwenty()
+    public void GunnerStopsTurnsAndShootsWithinTwenty()
     {
         Level1 level = Play.Level1();
         EnemyCarShoot gun = level.EnemyCar.enemyShoot;
@@ -124,7 +124,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J10_KickKnocksTheCarOut()
+    public void KickKnocksTheCarOut()
     {
         Level1 level = Play.Level1();
         EnemyDamageEffect car = level.EnemyCar;
@@ -155,7 +155,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J11_SpawnerCopiesTheCarAtASpawnPoint()
+    public void SpawnerCopiesTheCarAtASpawnPoint()
     {
         Level1 level = Play.Level1();
         Engine.Step(500);
@@ -170,7 +170,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J12_ExplosionsPlayAndGoAfterTheirHits()
+    public void ExplosionsPlayAndGoAfterTheirHits()
     {
         Level1 level = Play.Level1();
         GameObject missile = new GameObject("missile"), shell = new GameObject("shell");
@@ -192,7 +192,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J19_ScoreAddsUpTheEnemiesScoreValues()
+    public void ScoreAddsUpTheEnemiesScoreValues()
     {
         Level1 level = Play.Level1();
         int score = ScoreManager.score;

@@ -5,7 +5,7 @@ using Xunit;
 public class HeroTests
 {
     [Fact]
-    public void J1_JoystickAndKeysDriveTheAnimatorsAndTheBody()
+    public void JoystickAndKeysDriveTheAnimatorsAndTheBody()
     {
         Level1 level = Play.Level1();
         Animator anim = level.Megatron.GetComponent<Animator>();
@@ -30,7 +30,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J2_ButtonsPlayTheirAnimationsOnBothModels()
+    public void ButtonsPlayTheirAnimationsOnBothModels()
     {
         CharacterScript hero = Play.Level1().Megatron;
         Animator anim = hero.GetComponent<Animator>();
@@ -43,7 +43,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J3_HitsTakeHealthAndBarDownAndZeroLosesTheLevel()
+    public void HitsTakeHealthAndBarDownAndZeroLosesTheLevel()
     {
         Level1 level = Play.Level1();
         CharacterScript hero = level.Megatron;
@@ -77,7 +77,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J4_EnemyCarShotsBringTronDownToLosing()
+    public void EnemyCarShotsBringTronDownToLosing()
     {
         Level1 level = Play.Level1("bus2");
         level.EnemyCar.transform.position = new Vector3(0, 0, 10);
@@ -92,7 +92,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J5_AnimatorStatesReachTheScriptsThroughTheBehaviours()
+    public void AnimatorStatesReachTheScriptsThroughTheBehaviours()
     {
         Level1 level = Play.Level1();
         level.Megatron.KickAttack();

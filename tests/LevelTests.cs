@@ -4,7 +4,7 @@ using Xunit;
 public class LevelTests
 {
     [Fact]
-    public void J13_ContactsAndShotsWearThePlayersCarDownToLosing()
+    public void ContactsAndShotsWearThePlayersCarDownToLosing()
     {
         CarDamage car = Play.Level1().PlayerCar;
         car.gameObject.SendMessage("OnTriggerEnter", new GameObject("foot") { tag = "EFoot" }.AddComponent<Collider>());
@@ -21,7 +21,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J14_CarScriptShowsTheShareOfHundredLeftAndLosesAtZero()
+    public void CarScriptShowsTheShareOfHundredLeftAndLosesAtZero()
     {
         Level1 level = Play.Level1();
         CarScript car = level.PlayerCar.GetComponent<CarScript>();
@@ -33,7 +33,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J15_OnlyAKickingFootThrowsTheProp()
+    public void OnlyAKickingFootThrowsTheProp()
     {
         Level1 level = Play.Level1();
         Rigidbody prop = level.Prop.GetComponent<Rigidbody>();
@@ -48,7 +48,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J16_ClicksToggleTheMainAndTheCarCamera()
+    public void ClicksToggleTheMainAndTheCarCamera()
     {
         CameraSwitchTransformer cameras = Play.Level1().CameraSwitch;
         cameras.OnClick();
@@ -58,7 +58,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_CarCameraTipShowsFromFiveToEightSeconds()
+    public void CarCameraTipShowsFromFiveToEightSeconds()
     {
         GameObject tip = Play.Level1().CameraInfo.CameraTip;
         Engine.Step(240);
@@ -72,7 +72,7 @@ public class LevelTests
     [Theory]
     [InlineData("bus1", true)]
     [InlineData("bus2", false)]
-    public void J18_TheChosenHeroIsShownWithHisControlsCameraAndJoystick(string bus, bool megatron)
+    public void TheChosenHeroIsShownWithHisControlsCameraAndJoystick(string bus, bool megatron)
     {
         FireBeamScript level = Play.Level1(bus).Level;
         Assert.All(new[] { level.MegatronX, level.MegatronControls, level.MegatronCamera, level.MegatronMissileJoystick }, o => Assert.Equal(megatron, o.activeSelf));
@@ -80,7 +80,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J18_YouWonWhenNoEnemyIsLeftTheTipHidesAndOnClickLoadsLevel1Anew()
+    public void YouWonWhenNoEnemyIsLeftTheTipHidesAndOnClickLoadsLevel1Anew()
     {
         Level1 level = Play.Level1();
         level.Soldier.DieEnemy(200, Vector3.zero);
