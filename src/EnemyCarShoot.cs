@@ -88,16 +88,16 @@ public class EnemyCarShoot : MonoBehaviour {
         if (Physics.Raycast(shootRay, out shootHit, range, shootableMask))
         {
             CharacterScript chara = shootHit.collider.GetComponent<CharacterScript>();
-            CarDamage burn = shootHit.collider.GetComponent<CarDamage>();
+            CarDamage car = shootHit.collider.GetComponent<CarDamage>();
             TronCharacterScript tronchara = shootHit.collider.GetComponent<TronCharacterScript>();
 
             if (chara != null)
             {
                 chara.TakeDamage(damagePerShot, shootHit.normal);
             }
-            if (burn != null)
+            if (car != null)
             {
-                burn.TakeDamage(damagePerShot, shootHit.point);
+                car.TakeDamage(damagePerShot, shootHit.point);
             }
             if (tronchara != null)
             {

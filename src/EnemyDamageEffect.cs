@@ -33,7 +33,7 @@ public class EnemyDamageEffect : MonoBehaviour
     private ParticleSystem par;
     private AudioSource audi;
     public GameObject Surrender;
-    bool saw;
+    bool immediate;
     void Start()
     {
         audi = GetComponent<AudioSource>();
@@ -80,7 +80,7 @@ public class EnemyDamageEffect : MonoBehaviour
             audi.Play();
             // Deactivating Surrender removes this enemy from FireBeamScript's remaining count.
             Surrender.SetActive(false);
-            GetComponent<bl_MiniMapItem>().DestroyItem(saw);
+            GetComponent<bl_MiniMapItem>().DestroyItem(immediate);
 
             mat.GetComponent<Renderer>().material.color = Color.black;
             // The renderer must have at least two materials.
@@ -106,7 +106,7 @@ public class EnemyDamageEffect : MonoBehaviour
 
             audi.Play();
             Surrender.SetActive(false);
-            GetComponent<bl_MiniMapItem>().DestroyItem(saw);
+            GetComponent<bl_MiniMapItem>().DestroyItem(immediate);
 
             mat.GetComponent<Renderer>().material.color = Color.black;
             mat.GetComponent<Renderer>().materials[1].color = Color.black;
@@ -130,7 +130,7 @@ public class EnemyDamageEffect : MonoBehaviour
             audi.Play();
            
             
-            GetComponent<bl_MiniMapItem>().DestroyItem(saw);
+            GetComponent<bl_MiniMapItem>().DestroyItem(immediate);
             Surrender.SetActive(false);
             
             mat.GetComponent<Renderer>().material.color = Color.black;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class EnemyScript : MonoBehaviour
 {
-    bool icon;
+    bool immediate;
     public EnemyAnimationScript currentState = EnemyAnimationScript.EWalk;
     public GameObject Megatron;
     public GameObject Car;
@@ -139,7 +139,7 @@ public class EnemyScript : MonoBehaviour
             GetComponent<Collider>().enabled = false;
             // Deactivating surrender is what lowers FireBeamScript's enemy count toward the win.
             surrender.SetActive(false);
-            GetComponent<bl_MiniMapItem>().DestroyItem(icon);
+            GetComponent<bl_MiniMapItem>().DestroyItem(immediate);
             col.enabled = false;
             ScoreManager.score += scoreValue;
         }

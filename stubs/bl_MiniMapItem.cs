@@ -11,7 +11,7 @@ public class bl_MiniMapItem : MonoBehaviour
         Icon = new GameObject(gameObject.name + " icon");
     }
 
-    public void DestroyItem(bool inmediate)
+    public void DestroyItem(bool immediate)
     {
         Destroy(Icon);
         Icon = null;
