@@ -153,7 +153,7 @@ public class CharacterScript : MonoBehaviour {
         // Scaling by deltaTime and speed keeps the step small; with speed 3 at a 0.02 s step, full
         // stick gives 0.06.
         Movement = Movement * Time.deltaTime * speed;
-        rigi.AddForce(transform.position + Movement);
+        rigi.AddForce(Movement);
 
     }
 
@@ -172,8 +172,9 @@ public class CharacterScript : MonoBehaviour {
         // The bar drops by the share of the starting health that the hit takes.
         HealthBar.fillAmount -= amount / startingHealth;
 
-        if (currentHealth <= 0f)
+        if (currentHealth <= 0f && !isDead)
         {
+            isDead = true;
             hulkAnim.Play("death");
             anim.Play("Death");
             Controls.SetActive(false);

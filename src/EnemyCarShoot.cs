@@ -59,7 +59,7 @@ public class EnemyCarShoot : MonoBehaviour {
             ShootSettings();
         }
         
-        nav.enabled = true;
+        nav.enabled = distance >= 20;
     }
     public void ShootSettings()
     {

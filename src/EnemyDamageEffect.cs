@@ -64,7 +64,7 @@ public class EnemyDamageEffect : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Foot" && (robo == Megatron2AnimationStates.Kick || trono == TronAnimationStates.Kick))
+        if (Surrender.activeSelf && col.gameObject.tag == "Foot" && (robo == Megatron2AnimationStates.Kick || trono == TronAnimationStates.Kick))
         {
             Debug.Log("Kick");
             GetComponent<EnemyCar>().enabled = false;
@@ -93,7 +93,7 @@ public class EnemyDamageEffect : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        if (col.gameObject.tag == "BulletH")
+        if (Surrender.activeSelf && col.gameObject.tag == "BulletH")
         {
             Debug.Log("BulletH");
             GetComponent<EnemyCar>().enabled = false;
@@ -119,7 +119,7 @@ public class EnemyDamageEffect : MonoBehaviour
     {
         enemyHealth -= amount;
         // Starting at 200, damage totalling 200 or more is needed before this triggers.
-        if (enemyHealth <= 0.0f)
+        if (enemyHealth <= 0.0f && Surrender.activeSelf)
         {
             GetComponent<EnemyCar>().enabled = false;
             enemyShoot.enabled = false;

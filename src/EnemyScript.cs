@@ -106,7 +106,10 @@ public class EnemyScript : MonoBehaviour
             Eanim.SetTrigger("EnemyPunch");
             GetComponent<NavMeshAgent>().enabled = false;
         }
-        GetComponent<NavMeshAgent>().enabled = true;
+        else
+        {
+            GetComponent<NavMeshAgent>().enabled = EnemyHealth > 0;
+        }
     }
 
     void EnemyAttackC()

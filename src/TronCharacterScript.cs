@@ -13,6 +13,7 @@ public class TronCharacterScript : MonoBehaviour {
     public GameObject Controls;
     public GameObject YouLose;
     Animator anim;
+    bool isDead;
 
     void Awake()
     {
@@ -29,8 +30,9 @@ public class TronCharacterScript : MonoBehaviour {
         currentHealth -= amount;
         HealthBar.fillAmount -= amount / startingHealth;
 
-        if (currentHealth <= 0f)
+        if (currentHealth <= 0f && !isDead)
         {
+            isDead = true;
             anim.Play("Death");
             Controls.SetActive(false);
             // Waiting 3 seconds lets the death animation play before the ad is shown and time is

@@ -17,6 +17,7 @@ public class EnemyTests
         soldier.transform.position = new Vector3(0, 0, 6);
         Engine.Step();
         Assert.True(anim.GetBool("EnemyPunch") && !anim.InState("EKick"));
+        Assert.False(soldier.GetComponent<NavMeshAgent>().enabled);
         Assert.Equal(new Vector3(0, 0, -1), soldier.transform.forward);
         soldier.transform.position = new Vector3(0, 0, -14);
         Engine.Step();
@@ -39,6 +40,7 @@ public class EnemyTests
         Assert.Equal(50, soldier.EnemyHealth);
         Assert.Equal(score, ScoreManager.score);
         soldier.gameObject.SendMessage("OnCollisionEnter", Missile);
+        Engine.Step();
         Assert.True(soldier.GetComponent<Animator>().GetBool("Death"));
         Assert.False(soldier.GetComponent<NavMeshAgent>().enabled || soldier.GetComponent<Roaming>().enabled);
         Assert.False(soldier.GetComponent<Collider>().enabled || soldier.col.enabled || soldier.surrender.activeSelf);
@@ -79,6 +81,7 @@ public class EnemyTests
         EnemyCarShoot gun = level.EnemyCar.enemyShoot;
         level.EnemyCar.transform.position = new Vector3(0, 0, 10);
         Engine.Step();
+        Assert.False(level.EnemyCar.nav.enabled);
         Vector3 stop = gun.transform.position;
         Engine.Step(9);
         Assert.Equal(stop, gun.transform.position);
@@ -90,7 +93,7 @@ public class EnemyTests
         Assert.Equal(1, gun.gunLine.GetPosition(1).z, 3);
         level.EnemyCar.transform.position = new Vector3(0, 0, 30);
         Engine.Step(11);
-        Assert.False(gun.GetComponent<Light>().enabled || gun.gunLine.enabled);
+        Assert.False(gun.GetComponent<Light>().enabled || gun.gunLine.enabled || !level.EnemyCar.nav.enabled);
     }
 
     [Fact]
@@ -139,6 +142,8 @@ public class EnemyTests
         Assert.False(car.Surrender.activeSelf);
         Assert.Null(car.GetComponent<bl_MiniMapItem>().Icon);
         Assert.All(car.mat.GetComponent<Renderer>().materials, m => Assert.Equal(Color.black, m.color));
+        car.gameObject.SendMessage("OnTriggerEnter", level.Foot);
+        car.gameObject.SendMessage("OnCollisionEnter", Missile);
         Assert.Equal(score + 5, ScoreManager.score);
     }
 
@@ -198,6 +203,7 @@ public class EnemyTests
         int score = ScoreManager.score;
         level.Soldier.DieEnemy(200, Vector3.zero);
         level.EnemyCar.Burn(200, Vector3.zero);
+        level.EnemyCar.Burn(1, Vector3.zero);
         Assert.Equal(score + 25, ScoreManager.score);
     }
 }

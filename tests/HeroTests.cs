@@ -10,6 +10,7 @@ public class HeroTests
         Level1 level = Play.Level1();
         Animator anim = level.Megatron.GetComponent<Animator>();
         Rigidbody body = level.Megatron.GetComponent<Rigidbody>();
+        level.Megatron.transform.position = new Vector3(5, 0, 0);
         Input.SetAxis("Vertical", 1);
         Input.SetKey("x", true);
         Input.SetKey("space", true);
@@ -25,7 +26,7 @@ public class HeroTests
         Assert.True(anim.InState("Transform"));
         Assert.True(anim.GetBool("Jump"));
         Assert.Equal(30f, body.velocity.y, 3);
-        Assert.True(body.velocity.z > 0);
+        Assert.True(body.velocity.z > 0 && body.velocity.x == 0);
         Assert.Contains("Jumping", log);
     }
 
